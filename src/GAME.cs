@@ -21,6 +21,7 @@ using UnityStandardAssets._2D;
  * 
  */
 
+[DefaultExecutionOrder(-100)]
 public class GAME : MonoBehaviour {
 
     [Header("Paramètres généraux")]
