@@ -334,6 +334,7 @@ public class ENNEMIBOUGE : MonoBehaviour
                 moveDirection *= -1;
                 colliderTemp = col.gameObject;
                 isBlocked = true;
+                tempBlocked = 0;
             }
         }   
     }
