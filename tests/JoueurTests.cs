@@ -23,12 +23,13 @@ public class JoueurTests
 
         Hote.Touche(KeyCode.Space);
         Assert.Equal(8f, corps.velocity.y, 3);
-
-        // En l'air : pas de saut
-        pc.transform.position = new Vector3(0f, 3f, 0f);
         corps.velocity = Vector2.zero;
+        Hote.Images(2);
+        Assert.Equal(0f, corps.velocity.y);
+
+        // En l'air, même dans un trigger : pas de saut
+        pc.transform.position = new Vector3(3f, 0.3f, 0f);
         Hote.Touche(KeyCode.Space);
-        Hote.Images(1);
         Assert.Equal(0f, corps.velocity.y);
     }
 
