@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePosition = 3 }
 
     public class Rigidbody2D : Component
     {

@@ -17,14 +17,15 @@ namespace UnityEngine
 
         internal static readonly List<(string name, Action builder)> s_Build = new List<(string, Action)>();
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
-        internal static SceneData s_Active = new SceneData("", -1);
-        internal static double s_Time;
-        internal static double s_Realtime;
+        internal static SceneData s_Active = new SceneData("");
         private static readonly List<GameObject> s_ToDestroy = new List<GameObject>();
         private static readonly List<Coroutine> s_Routines = new List<Coroutine>();
         private static readonly HashSet<KeyCode> s_PressNext = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_ReleaseNext = new HashSet<KeyCode>();
         private static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<Type, int> s_Orders = new Dictionary<Type, int>();
+        private static double s_Time;
+        private static double s_Realtime;
         private static int s_Pending = -1;
         private static int s_Frame;
         private static bool s_Building;
@@ -54,7 +55,7 @@ namespace UnityEngine
             ClipsPlayedAtPoint.Clear();
             QuitRequested = false;
             OpenedURL = null;
-            s_Active = new SceneData("", -1);
+            s_Active = new SceneData("");
             s_Pending = -1;
             s_Time = s_Realtime = 0;
             Time.timeScale = 1f;
@@ -156,7 +157,7 @@ namespace UnityEngine
                 }
             }
             s_Active.loaded = false;
-            s_Active = new SceneData(s_Build[index].name, index);
+            s_Active = new SceneData(s_Build[index].name);
             s_Building = true;
             try
             {
@@ -256,11 +257,15 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                if (f.GetValue(c) == null && f.FieldType.IsArray)
+                if (f.GetValue(c) != null)
+                {
+                    continue;
+                }
+                if (f.FieldType.IsArray)
                 {
                     f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                 }
-                else if (f.GetValue(c) == null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                 {
                     f.SetValue(c, Activator.CreateInstance(f.FieldType));
                 }
@@ -348,7 +353,16 @@ namespace UnityEngine
                     running.AddRange(go.m_Components.OfType<MonoBehaviour>());
                 }
             }
-            return running.OrderBy(m => m.GetType().GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0).ToList();
+            return running.OrderBy(m => Order(m.GetType())).ToList();
+        }
+
+        private static int Order(Type type)
+        {
+            if (!s_Orders.TryGetValue(type, out int order))
+            {
+                order = s_Orders[type] = type.GetCustomAttribute<DefaultExecutionOrder>()?.order ?? 0;
+            }
+            return order;
         }
 
         private static bool Runs(MonoBehaviour m)
@@ -465,13 +479,11 @@ namespace UnityEngine
     internal sealed class SceneData
     {
         internal readonly string name;
-        internal readonly int buildIndex;
         internal bool loaded = true;
 
-        internal SceneData(string name, int buildIndex)
+        internal SceneData(string name)
         {
             this.name = name;
-            this.buildIndex = buildIndex;
         }
     }
 }
