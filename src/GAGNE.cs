@@ -6,6 +6,7 @@ public class GAGNE : MonoBehaviour
 {
     public AudioClip sonDeVictoire;
     public int delaisAvantVictoire;
+    private bool victoireEnCours; // pendant le délai, pour ne gagner qu'une fois
 
     private void OnTriggerEnter2D(Collider2D other)
     {
@@ -13,7 +14,7 @@ public class GAGNE : MonoBehaviour
         {
             GAME gameScript = GameObject.Find("GAME").GetComponent<GAME>();
 
-            if (gameScript.isWin == false)
+            if (gameScript.isWin == false && !victoireEnCours)
             {
                 Vector3 PlayerPos = other.transform.position;
                 if (sonDeVictoire != null)
@@ -24,6 +25,7 @@ public class GAGNE : MonoBehaviour
                 if (delaisAvantVictoire > 0)
                 {
                     gameScript.JOUEUR.GetComponent<PlatformerCharacter2D>().bloqueLeJoueur = true;
+                    victoireEnCours = true;
                     StartCoroutine(winDelay(gameScript));
                 }
                 else

@@ -278,10 +278,10 @@ public class GAME : MonoBehaviour {
 		}
 
 		// Si la caisse sur laquelle le joueur tire a été détruite.
-		if (pullObject != null) {
-			// Once the pulled object is no longer in a valid scene, pull mode ends and the message
-			// is hidden, which also unblocks the player.
-			if (!pullObject.scene.IsValid ()) { // Alors tout est bon.
+		if ((object)pullObject != null) {
+			// Once the pulled object is destroyed or no longer in a valid scene, pull mode ends and
+			// the message is hidden, which also unblocks the player.
+			if (pullObject == null || !pullObject.scene.IsValid ()) { // Alors tout est bon.
 				pullObject = null;
 				isPull = false;
 				hideMessage ();
@@ -515,6 +515,8 @@ public class GAME : MonoBehaviour {
 	// La fonction peut être appelée avec un événement associé à un bouton dans l'inspect
 	public void QuitLevel() {
 		// Retourner au Musée, ou au menu principal, on utilise la build settings pour ça
+		Time.timeScale = 1f;	// Quitté depuis la pause, rendre le temps et le son
+		AudioListener.volume = 1f;
 		SceneManager.LoadScene (0);
 	}
 

@@ -45,8 +45,7 @@
         // Use this for initialization
         void Start()
         {
-            // A 2D level left from its pause menu keeps time and listener volume at 0, so both are
-            // reset here.
+            // Time and listener volume start again at 1, whatever the previous scene left.
             AudioListener.volume = 1f; // Pour que l'on puisse entendre
         Time.timeScale = 1f; // On met le temps sur 1 (normal, comme au démarrage du jeu)
             Menu.SetActive(false); // On cache le menu

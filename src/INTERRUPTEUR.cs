@@ -162,7 +162,7 @@ public class INTERRUPTEUR : MonoBehaviour
     {
         if (objetCible != null)
         {
-            if (reinitialiseLObjet)
+            if (reinitialiseLObjet && instance != null)
             {
                 Destroy(instance);
                 instance = null;

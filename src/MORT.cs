@@ -48,7 +48,7 @@ public class MORT : MonoBehaviour
                 MortFinal();
             }
         }
-        else if ((other.tag == "Enemy" || other.tag == "Ennemy") && (quiMeurt != BoutonEnnemiType.LeJoueur) || quiMeurt == BoutonEnnemiType.Tout)
+        else if ((other.tag == "Enemy" || other.tag == "Ennemy") && (quiMeurt != BoutonEnnemiType.LeJoueur || quiMeurt == BoutonEnnemiType.Tout))
         {
             if (other.GetComponent<ENNEMIBOUGE>().enabled)
             {
@@ -139,7 +139,7 @@ public class MORT : MonoBehaviour
             {
                 if (rotate)
                 {
-                    elm.transform.localEulerAngles = new Vector3(ls.x, lr.y, lr.z + ((un - ft) * 50));
+                    elm.transform.localEulerAngles = new Vector3(lr.x, lr.y, lr.z + ((un - ft) * 50));
                 }
             }
             yield return new WaitForSeconds(0.01f);

@@ -43,7 +43,7 @@ public class TRIGGERNIVEAU : MonoBehaviour {
             wasVisible = true; // on dit qu'il était visible
             return; // on return
         }
-        else if (wasVisible) // Si on était visible avant, on reset les infos dans le GLOBAL
+        else if (wasVisible && G.tableauView == this.gameObject) // Si on était visible avant, on reset les infos dans le GLOBAL (s'il parle encore de ce tableau)
         {
             G.tableauView = null;
             G.tableauScene = "";

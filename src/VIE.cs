@@ -46,8 +46,8 @@ public class VIE : MonoBehaviour
             {
                 PlayerPos = other.transform.position;
                 Soigne();
-                isColliding = true;
             }
+            isColliding = true;
         }
     }
 

@@ -414,6 +414,16 @@ public class ComposantsTests
         Assert.NotNull(GameObject.Find("Porte (Clone)"));
         Hote.Images(3);
         Assert.Null(GameObject.Find("Porte (Clone)"));
+
+        // Un bouton qui désactive cache d'abord sa cible, puis en remet une copie neuve
+        bouton.GetComponent<INTERRUPTEUR>().typeDeBouton = INTERRUPTEUR.Bouton.DésactiveUnObjetAvecChrono;
+        porte.SetActive(true);
+        bouton.SendMessage("OnTriggerEnter2D", boite.GetComponent<BoxCollider2D>());
+        Assert.False(porte.activeSelf);
+        bouton.SendMessage("OnTriggerExit2D", boite.GetComponent<BoxCollider2D>());
+        Hote.Images(51);
+        Assert.NotNull(GameObject.Find("Porte (Clone)"));
+        Assert.False(porte.activeSelf);
     }
 
     [Fact]
@@ -433,6 +443,9 @@ public class ComposantsTests
 
         Hote.Entre(piege);
         Assert.True(game.isDead);
+
+        // Ce qui n'est ni joueur ni ennemi passe sans erreur
+        piege.GetComponent<MORT>().OnTriggerEnter2D(Scenes.Zone("Boite", 30f, 1f).GetComponent<BoxCollider2D>());
     }
 
     [Fact]
@@ -468,6 +481,11 @@ public class ComposantsTests
         Assert.Null(pot.transform.parent);
         Assert.True(pot.GetComponents<BoxCollider2D>()[0].enabled);
         Assert.False(game.isPull);
+
+        // Détruit, l'objet emporte son message
+        Object.Destroy(pot);
+        Hote.Images(2);
+        Assert.False(cadre.activeSelf);
     }
 
     [Fact]

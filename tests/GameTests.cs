@@ -185,8 +185,12 @@ public class GameTests
         Assert.True(game == null);
         Assert.NotNull(GameObject.Find("GAME"));
 
+        // Quitté en pause, le niveau rend le temps et le son
+        Hote.Touche(KeyCode.Escape);
         Hote.Touche(KeyCode.P);
         Assert.Equal("MUSEE", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, AudioListener.volume);
 
         Hote.Charger("NIVEAU1");
         game = GameObject.Find("GAME").GetComponent<GAME>();
