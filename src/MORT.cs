@@ -48,7 +48,7 @@ public class MORT : MonoBehaviour
                 MortFinal();
             }
         }
-        else if ((other.tag == "Enemy" || other.tag == "Ennemy") && (quiMeurt != BoutonEnnemiType.LeJoueur || quiMeurt == BoutonEnnemiType.Tout))
+        else if ((other.tag == "Enemy" || other.tag == "Ennemy") && quiMeurt != BoutonEnnemiType.LeJoueur)
         {
             if (other.GetComponent<ENNEMIBOUGE>().enabled)
             {
