@@ -40,15 +40,15 @@ public class PRENDRE : MonoBehaviour
 
         BoxCollider2D[] bcs = GetComponents<BoxCollider2D>();
         bool foundTrigger = false;
-        for (int setTotolTrue = 0; setTotolTrue < bcs.Length; setTotolTrue++)
+        for (int i = 0; i < bcs.Length; i++)
         {
-            if (bcs[setTotolTrue].isTrigger)
+            if (bcs[i].isTrigger)
             {
                 foundTrigger = true;
             }
             else
             {
-                colliders.Add(bcs[setTotolTrue]);
+                colliders.Add(bcs[i]);
             }
         }
 
