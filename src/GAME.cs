@@ -540,20 +540,20 @@ public class GAME : MonoBehaviour {
 		// 10 px per character of the longest line, kept between 100 and 450. 2 lines with 30
 		// characters give 300 x 47, background 320 x 57. An empty message counts as one line and
 		// gets width 100.
-		int maxX = message_en_ligne.Length;
-		if (maxX > 4) {
-			maxX = 4;
+		int nbeDeLignes = message_en_ligne.Length;
+		if (nbeDeLignes > 4) {
+			nbeDeLignes = 4;
 		}
-		int maxY = 0;
-		for(int i = 0; i < maxX ; i++)
+		int longueurMax = 0;
+		for(int i = 0; i < nbeDeLignes ; i++)
 		{
-			if (message_en_ligne[i].Length > maxY)
+			if (message_en_ligne[i].Length > longueurMax)
 			{
-				maxY = message_en_ligne[i].Length;
+				longueurMax = message_en_ligne[i].Length;
 			}
 		}
-		int textHeight = 25 + (maxX-1)*22;
-		int textWidth = maxY * 10;
+		int textHeight = 25 + (nbeDeLignes-1)*22;
+		int textWidth = longueurMax * 10;
 		if (textWidth > 450){
 			textWidth = 450;
 		} else if (textWidth < 100) {
@@ -612,7 +612,7 @@ public class GAME : MonoBehaviour {
 			// Places the key label from the background width and line count; with the example
 			// above, x = 157 and y = 36.
 			float xPos = (textWidth+20)/2 -3;
-			float yPos = 47 - (maxX-1)*11;
+			float yPos = 47 - (nbeDeLignes-1)*11;
 			okButton.GetComponent<RectTransform> ().anchoredPosition  = new Vector2(xPos, yPos);
 		}
 
