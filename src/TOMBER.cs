@@ -23,10 +23,10 @@ public class TOMBER : MonoBehaviour
             {
                 Debug.Log("dedans : " + collision.gameObject);
                 preventdouble = true;
-                Vector3 topRightCam = Camera.main.ScreenToWorldPoint(new Vector3(0, Camera.main.pixelHeight, Camera.main.nearClipPlane));
+                Vector3 topLeftCam = Camera.main.ScreenToWorldPoint(new Vector3(0, Camera.main.pixelHeight, Camera.main.nearClipPlane));
 
                 GameObject go = Instantiate(objetAFaireTomber) as GameObject;
-                go.transform.position = new Vector3(collision.transform.position.x, topRightCam.y, 0);
+                go.transform.position = new Vector3(collision.transform.position.x, topLeftCam.y, 0);
                 go.SetActive(true);
                 if (GameObject.Find("GAME").GetComponent<GAME>().vueDuDessus)
                 {// Vue du dessus
@@ -48,7 +48,7 @@ public class TOMBER : MonoBehaviour
                         }
                     }
 
-                    StartCoroutine(tomberObjet(go.transform, new Vector3(collision.transform.position.x, topRightCam.y, 0), new Vector3(collision.transform.position.x, collision.transform.position.y, 0), bcs, ccs));
+                    StartCoroutine(tomberObjet(go.transform, new Vector3(collision.transform.position.x, topLeftCam.y, 0), new Vector3(collision.transform.position.x, collision.transform.position.y, 0), bcs, ccs));
                 }
                 else
                 {// mode plateforme
