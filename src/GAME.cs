@@ -431,7 +431,7 @@ public class GAME : MonoBehaviour {
 			if (tempsPourFinirLeJeu > 60) {
 				// Limits above 60 minutes read as hours plus unpadded minutes: 90 gives "Plus de
 				// 1h30" and 65 gives "1h5". Exactly 60 stays in minutes.
-				int heures = (int) Mathf.Floor (tempsPourFinirLeJeu/60);
+				int heures = tempsPourFinirLeJeu/60;
 				int minutes = tempsPourFinirLeJeu - heures*60;
 				tempsLimiteText = "Plus de " + heures.ToString () + "h" + minutes.ToString ();
 			}

@@ -145,7 +145,7 @@ public class INTERRUPTEUR : MonoBehaviour
         {
             if (reinitialiseLObjet)
             {
-                instance = Instantiate(objetCible) as GameObject;
+                instance = Instantiate(objetCible);
                 instance.transform.position = objetCible.transform.position;
                 instance.transform.rotation = objetCible.transform.rotation;
                 instance.transform.localScale = objetCible.transform.localScale;

@@ -76,7 +76,7 @@ public class MORT : MonoBehaviour
                 else if (typeDeMortPourLesEnnemis == mortEnnemyType.animation && animationDeMortEnnemi != null)
                 {
                     Transform t = other.transform;
-                    GameObject animation = Instantiate(animationDeMortEnnemi, t.position, t.rotation) as GameObject;
+                    GameObject animation = Instantiate(animationDeMortEnnemi, t.position, t.rotation);
                     animation.transform.localScale = other.transform.localScale;
                     animation.GetComponent<SpriteRenderer>().sortingOrder = 99;
                     other.gameObject.SetActive(false);

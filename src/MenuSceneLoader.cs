@@ -15,7 +15,7 @@ public class MenuSceneLoader : MonoBehaviour
         // m_Go belongs to this component, so every MenuSceneLoader creates its own menu copy.
         if (m_Go == null)
         {
-            m_Go = Instantiate(menuUI) as GameObject;
+            m_Go = Instantiate(menuUI);
         }
     }
 }

@@ -16,7 +16,7 @@ public class TELEPORTATION : MonoBehaviour
     {
         if (playAnim) {
             playFin = false;
-            percentAct -= Time.deltaTime * (float)vitesseDeTeleportation / 10;
+            percentAct -= Time.deltaTime * vitesseDeTeleportation / 10;
             if (percentAct > 0) {
                 thePlayer.localScale = new Vector3(origX * percentAct, thePlayer.localScale.y, thePlayer.localScale.z);
             }
@@ -30,7 +30,7 @@ public class TELEPORTATION : MonoBehaviour
         }
         else if (playFin) {
             playAnim = false;
-            percentAct += Time.deltaTime * (float)vitesseDeTeleportation / 10;
+            percentAct += Time.deltaTime * vitesseDeTeleportation / 10;
             if (percentAct < 1) {
                 thePlayer.localScale = new Vector3(origX * percentAct, thePlayer.localScale.y, thePlayer.localScale.z);
             }

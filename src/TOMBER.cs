@@ -25,7 +25,7 @@ public class TOMBER : MonoBehaviour
                 preventdouble = true;
                 Vector3 topLeftCam = Camera.main.ScreenToWorldPoint(new Vector3(0, Camera.main.pixelHeight, Camera.main.nearClipPlane));
 
-                GameObject go = Instantiate(objetAFaireTomber) as GameObject;
+                GameObject go = Instantiate(objetAFaireTomber);
                 go.transform.position = new Vector3(collision.transform.position.x, topLeftCam.y, 0);
                 go.SetActive(true);
                 if (GameObject.Find("GAME").GetComponent<GAME>().vueDuDessus)
