@@ -260,7 +260,6 @@ public class ENNEMIBOUGE : MonoBehaviour
         {
             PlayerPos = col.transform.position;
             Vector3 diff = thePlayer.transform.position - transform.position;
-            Vector3 thePlayerVelocity = thePlayer.GetComponent<Rigidbody2D>().velocity;
 
             if (typeDeMort == BoutonMortType.VulnerableDessus && preventDoubleCollider == false)
             {

@@ -160,12 +160,9 @@ public class GAME : MonoBehaviour {
 		// Séléction des éléments du texte UiGagne
 		UiGagne = transform.Find("UiGagne").gameObject;
 
-		GameObject go1 = UiGagne.transform.Find ("UiTemps").gameObject;
-		UiTemps = go1.GetComponent<Text>();
-		GameObject go2 = UiGagne.transform.Find ("UiMorts").gameObject;
-		UiMorts = go2.GetComponent<Text>();
-		GameObject go3 = UiGagne.transform.Find ("UiScore").gameObject;
-		UiScore = go3.GetComponent<Text>();
+		UiTemps = UiGagne.transform.Find ("UiTemps").GetComponent<Text>();
+		UiMorts = UiGagne.transform.Find ("UiMorts").GetComponent<Text>();
+		UiScore = UiGagne.transform.Find ("UiScore").GetComponent<Text>();
 
 		// On prend la position du character au Start (si il y a plusieurs respawn différents, il y aura un point de sauvegarde avant)
 		startPosition = JOUEUR.transform.position;

@@ -129,7 +129,6 @@ public class MORT : MonoBehaviour
         Vector3 lp = elm.transform.position;
         Vector3 fp = finalpos - elm.transform.position;
         fp = new Vector3(fp.x, fp.y - siTombeDecalageBas, fp.z);
-        float un = 1;
         float ft = 1;
         while (ft >= 0)
         {
@@ -139,7 +138,7 @@ public class MORT : MonoBehaviour
             {
                 if (rotate)
                 {
-                    elm.transform.localEulerAngles = new Vector3(lr.x, lr.y, lr.z + ((un - ft) * 50));
+                    elm.transform.localEulerAngles = new Vector3(lr.x, lr.y, lr.z + ((1 - ft) * 50));
                 }
             }
             yield return new WaitForSeconds(0.01f);

@@ -129,14 +129,13 @@ public class PRENDRE : MonoBehaviour
         if (isMessageShow || isTaken)
         {
             isMessageShowed = true;
-            KeyCode key = touchePourPrendre;
             if (isTaken)
             {
-                gameScript.showMessage(messageLacher, key, gameObject);
+                gameScript.showMessage(messageLacher, touchePourPrendre, gameObject);
             }
             else
             {
-                gameScript.showMessage(messagePrendre, key, gameObject);
+                gameScript.showMessage(messagePrendre, touchePourPrendre, gameObject);
             }
         }
         else
@@ -171,12 +170,11 @@ public class PRENDRE : MonoBehaviour
         {
             isTaken = false;
             this.transform.parent = leParent;
-            RigidbodyType2D changeRbType = RigidbodyType2D.Dynamic;
             gameScript.isPull = false;
             GetComponent<SpriteRenderer>().sortingOrder = oldLayer;
             if (isRb)
             {
-                GetComponent<Rigidbody2D>().bodyType = changeRbType;
+                GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
             }
 
             foreach (BoxCollider2D bc in colliders)

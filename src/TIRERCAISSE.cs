@@ -151,8 +151,7 @@ public class TIRERCAISSE : MonoBehaviour
         if (isMessageShow)
         {
             isMessageShowed = true;
-            KeyCode key = toucheMaintien;
-            gameScript.showMessage(message, key, gameObject);
+            gameScript.showMessage(message, toucheMaintien, gameObject);
         }
         else
         {
