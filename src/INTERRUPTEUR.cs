@@ -181,17 +181,17 @@ public class INTERRUPTEUR : MonoBehaviour
             return true;
         }
 
-        else if(quiActiveLeBouton == Activateur.LeJoueur && coll.tag == ("Player"))
+        else if(quiActiveLeBouton == Activateur.LeJoueur && coll.tag == "Player")
         {
             return true;
         }
 
-        else if(quiActiveLeBouton == Activateur.LesBoîtes && coll.tag == ("Box"))
+        else if(quiActiveLeBouton == Activateur.LesBoîtes && coll.tag == "Box")
         {
             return true;
         }
 
-        else if(quiActiveLeBouton == Activateur.LesEnnemis && coll.tag == ("Enemy"))
+        else if(quiActiveLeBouton == Activateur.LesEnnemis && coll.tag == "Enemy")
         {
             return true;
         }
